@@ -16,7 +16,7 @@ public class TwineManager : MonoBehaviour{
 		string[] lines = null;
 		string[] halt = null;
 
-		lines = twineSource.Split("\n"[0]);
+		lines = twineSource.Split('\n');
 		for(int i = 0;i < lines.Length;i++){
 			if(lines[i].StartsWith("::")){
 				//new passage
@@ -26,11 +26,11 @@ public class TwineManager : MonoBehaviour{
 					passages.Add(current.title, current);
 					b = new StringBuilder();
 				}
-				halt = lines[i].Substring(2).Replace("]",string.Empty).Split("["[0]);
+				halt = lines[i].Substring(2).Replace("]",string.Empty).Split('[');
 				current = new TwinePassage();
 				current.title = halt[0].Trim();
 				if(halt.Length > 1){
-					current.tags = halt[1].Trim().Split(" "[0]);
+					current.tags = halt[1].Trim().Split(' ');
 				}							
 			}
 			else if(current != null){

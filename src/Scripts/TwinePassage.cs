@@ -21,7 +21,7 @@ public class TwinePassage{
 			
 	public virtual void FindLinks(){
 		if(CheckTag("domain") || CheckTag("verb")){
-			links = body.Split("\n"[0]);
+			links = body.Split('\n');
 			string l = null;
 			int lgth;
 			for(int i = 0;i < links.Length;i++){
