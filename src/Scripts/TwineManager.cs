@@ -13,10 +13,8 @@ public class TwineManager : MonoBehaviour{
 	public virtual void Parse(){
 		TwinePassage current = null;
 		StringBuilder b = new StringBuilder();
-		string[] lines = null;
-		string[] halt = null;
 
-		lines = twineSource.Split('\n');
+		string[] lines = twineSource.Split('\n');
 		for(int i = 0;i < lines.Length;i++){
 			if(lines[i].StartsWith("::")){
 				//new passage
@@ -26,11 +24,11 @@ public class TwineManager : MonoBehaviour{
 					passages.Add(current.title, current);
 					b = new StringBuilder();
 				}
-				halt = lines[i].Substring(2).Replace("]",string.Empty).Split('[');
+				string[] header = lines[i].Substring(2).Replace("]",string.Empty).Split('[');
 				current = new TwinePassage();
-				current.title = halt[0].Trim();
-				if(halt.Length > 1){
-					current.tags = halt[1].Trim().Split(' ');
+				current.title = header[0].Trim();
+				if(header.Length > 1){
+					current.tags = header[1].Trim().Split(' ');
 				}							
 			}
 			else if(current != null){
