@@ -60,13 +60,13 @@ public class ScriptBeat : MonoBehaviour{
 		story.Append(sep);
 					
 		//get a verb
-		string vi = sc._dn[Random.Range(0,sc._dn.Length)];
-		TwinePassage ti = twinePassages[vi];
-		string vri = ti.GetRandomLink();
-		TwinePassage vip;
-		if(vri != null && FindTitle(vri)){
-			vip = twinePassages[vri];
-			story.Append(vip.title);
+		string domain = sc._dn[Random.Range(0,sc._dn.Length)];
+		TwinePassage domainP = twinePassages[domain];
+		string verbLink = domainP.GetRandomLink();
+		TwinePassage verbP;
+		if(verbLink != null && FindTitle(verbLink)){
+			verbP = twinePassages[verbLink];
+			story.Append(verbP.title);
 			story.Append(sep);
 		}
 		else{
@@ -74,10 +74,10 @@ public class ScriptBeat : MonoBehaviour{
 		}
 					
 		//get a noun
-		string ni = vip.GetRandomLink();
-		if(ni != null && FindTitle(ni)){
-			TwinePassage np = twinePassages[ni];
-			story.Append(np.title);
+		string nounLink = verbP.GetRandomLink();
+		if(nounLink != null && FindTitle(nounLink)){
+			TwinePassage nounP = twinePassages[nounLink];
+			story.Append(nounP.title);
 			story.Append(".");
 		}
 		else{
