@@ -120,8 +120,8 @@ public class ScriptBeat : MonoBehaviour{
 			return FlavourText();
 		}
 					
-		TwinePassage ssx = twinePassages["flavourSfx"];
-		string sfxLink = ssx.GetRandomLink();
+		TwinePassage sfx = twinePassages["flavourSfx"];
+		string sfxLink = sfx.GetRandomLink();
 		if(sfxLink != null){
 			TwinePassage sfxP = twinePassages[sfxLink];
 			story.Append(sfxP.title);
